@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using Intel.CFC.Plugin;
 using System.Runtime.InteropServices;
-using System.Windows.Interop;
 
 namespace FendaRo
 {
