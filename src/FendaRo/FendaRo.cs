@@ -248,20 +248,23 @@ namespace FendaRo
             Guid EventID = e.ElementId;
             switch (EventID.ToString())
             {
-                // EITStart is set before the launch. If Process.Start throws, the rest of this
-                // method is skipped, including the UI rebuild.
+                // EITStart is set after the launch. If Process.Start throws, it stays false and the
+                // rest of this method is skipped, including the UI rebuild.
                 case START:
-                    EITStart = true;
                     ProcessStartInfo EIT;
                     EIT = new ProcessStartInfo();
                     EIT.FileName = "C:\\Program Files (x86)\\GALLEREX\\GALLEREX Interactive Toolbox\\GALLEREXInteractiveToolbox.exe";
                     Process.Start(EIT);
+                    EITStart = true;
                     // The background stays transparent while the app runs, and EXIT makes it
                     // opaque again.
                     FireIsHubBackgroundTransparent(true);
                     break;
                 case EXIT:
                     EITStart = false;
+                    // A new toolbox starts unfrozen and unrotated.
+                    FreezeState = false;
+                    RotateDegree = 0;
                     // The process name has no .exe. Every matching process is killed, and none is
                     // skipped when no process matches.
                     Process[] process = Process.GetProcessesByName("GALLEREXInteractiveToolbox");
