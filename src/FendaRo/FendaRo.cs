@@ -38,7 +38,7 @@ namespace FendaRo
 
         private PluginInfo pluginDetails = new PluginInfo();
         private PluginUI UI;
-        private PluginUIElementGroup volGroup = new PluginUIElementGroup();
+        private PluginUIElementGroup cameraGroup = new PluginUIElementGroup();
         private string HubText = "";
 
         private Boolean EITStart;
@@ -148,18 +148,18 @@ namespace FendaRo
             //Create a UI object that contains the plugin information, and all its UI Elements
             UI.Groups = new List<PluginUIElementGroup>();
 
-            volGroup.GroupName = "GALLEREX MX-1 Document Camera";
+            cameraGroup.GroupName = "GALLEREX MX-1 Document Camera";
 
             //Gets the image stream from the DLL Resources folder and returns as an array of bytes that the HUB can load.
             //Accepts a string URI of the image, O- represents the DLL version
-            volGroup.ImageBytes = CFCPlugin.ResourceToBytes(
+            cameraGroup.ImageBytes = CFCPlugin.ResourceToBytes(
                 new Uri("/FendaRo;component/DocumentCamera.png", UriKind.Relative));
 
-            volGroup.UIElements = new List<PluginUIElement>();
+            cameraGroup.UIElements = new List<PluginUIElement>();
 
             // Only Start is shown at load, which matches the EITStart false branch in
             // UIElementEvent.
-            volGroup.UIElements.Add(new PluginUIElement(
+            cameraGroup.UIElements.Add(new PluginUIElement(
                 new Guid(START),
                 UIElementType.Button,
                 "Start EIT",
@@ -167,7 +167,7 @@ namespace FendaRo
                 CFCPlugin.ResourceToBytes(new Uri("/FendaRo;component/EIT.png",
                     UriKind.Relative))));
 
-            UI.Groups.Add(volGroup);
+            UI.Groups.Add(cameraGroup);
         }
 
         /// <summary>
@@ -329,16 +329,16 @@ namespace FendaRo
                     break;
             }
 
-            // A new list is assigned to the same volGroup object that UI.Groups holds, so GetUI
+            // A new list is assigned to the same cameraGroup object that UI.Groups holds, so GetUI
             // returns the rebuilt buttons.
-            volGroup.UIElements = new List<PluginUIElement>();
+            cameraGroup.UIElements = new List<PluginUIElement>();
 
             // The buttons are rebuilt after every event, including unknown IDs. Only Start is
             // shown when the app is not running. Otherwise End comes first, then the camera
             // controls in this order.
             if (EITStart == false)
             {
-                volGroup.UIElements.Add(new PluginUIElement(
+                cameraGroup.UIElements.Add(new PluginUIElement(
                 new Guid(START),
                 UIElementType.Button,
                 "Start EIT",
@@ -348,7 +348,7 @@ namespace FendaRo
             }
             else
             {
-                volGroup.UIElements.Add(new PluginUIElement(
+                cameraGroup.UIElements.Add(new PluginUIElement(
                 new Guid(EXIT),
                 UIElementType.Button,
                 "End EIT",
@@ -356,7 +356,7 @@ namespace FendaRo
                 CFCPlugin.ResourceToBytes(new Uri("/FendaRo;component/Exit.png",
                     UriKind.Relative))));
 
-                volGroup.UIElements.Add(new PluginUIElement(
+                cameraGroup.UIElements.Add(new PluginUIElement(
                 new Guid(ZOOM_IN),
                 UIElementType.Button,
                 "Zoom In",
@@ -364,7 +364,7 @@ namespace FendaRo
                 CFCPlugin.ResourceToBytes(new Uri("/FendaRo;component/Zoom_In.png",
                     UriKind.Relative))));
 
-                volGroup.UIElements.Add(new PluginUIElement(
+                cameraGroup.UIElements.Add(new PluginUIElement(
                 new Guid(ZOOM_OUT),
                 UIElementType.Button,
                 "Zoom Out",
@@ -372,7 +372,7 @@ namespace FendaRo
                 CFCPlugin.ResourceToBytes(new Uri("/FendaRo;component/Zoom_Out.png",
                     UriKind.Relative))));
 
-                volGroup.UIElements.Add(new PluginUIElement(
+                cameraGroup.UIElements.Add(new PluginUIElement(
                 new Guid(BRIGHTNESS_UP),
                 UIElementType.Button,
                 "Brightness Up",
@@ -380,7 +380,7 @@ namespace FendaRo
                 CFCPlugin.ResourceToBytes(new Uri("/FendaRo;component/Brightness_Up.png",
                     UriKind.Relative))));
 
-                volGroup.UIElements.Add(new PluginUIElement(
+                cameraGroup.UIElements.Add(new PluginUIElement(
                 new Guid(BRIGHTNESS_DOWN),
                 UIElementType.Button,
                 "Brightness Down",
@@ -388,7 +388,7 @@ namespace FendaRo
                 CFCPlugin.ResourceToBytes(new Uri("/FendaRo;component/Brightness_Down.png",
                     UriKind.Relative))));
 
-                volGroup.UIElements.Add(new PluginUIElement(
+                cameraGroup.UIElements.Add(new PluginUIElement(
                 new Guid(AF),
                 UIElementType.Button,
                 "Focus Auto",
@@ -399,7 +399,7 @@ namespace FendaRo
                 // The icon follows FreezeState after the toggle in SendMessageToEIT.
                 if (FreezeState == true)
                 {
-                    volGroup.UIElements.Add(new PluginUIElement(
+                    cameraGroup.UIElements.Add(new PluginUIElement(
                    new Guid(FREEZE),
                    UIElementType.Button,
                    "Freeze",
@@ -409,7 +409,7 @@ namespace FendaRo
                 }
                 else
                 {
-                    volGroup.UIElements.Add(new PluginUIElement(
+                    cameraGroup.UIElements.Add(new PluginUIElement(
                     new Guid(FREEZE),
                     UIElementType.Button,
                     "Freeze",
@@ -421,7 +421,7 @@ namespace FendaRo
                 // The depressed icon is used only at 180; any other value shows the normal icon.
                 if (RotateDegree == 180)
                 {
-                    volGroup.UIElements.Add(new PluginUIElement(
+                    cameraGroup.UIElements.Add(new PluginUIElement(
                    new Guid(ROTATE),
                    UIElementType.Button,
                    "Rotate",
@@ -431,7 +431,7 @@ namespace FendaRo
                 }
                 else
                 {
-                    volGroup.UIElements.Add(new PluginUIElement(
+                    cameraGroup.UIElements.Add(new PluginUIElement(
                     new Guid(ROTATE),
                     UIElementType.Button,
                     "Rotate",
