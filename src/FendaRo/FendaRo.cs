@@ -245,8 +245,7 @@ namespace FendaRo
         {
             LogMessage("Plugin Received UI Event: " + e.ElementId);
 
-            Guid EventID = e.ElementId;
-            switch (EventID.ToString())
+            switch (e.ElementId.ToString())
             {
                 // EITStart is set after the launch. If Process.Start throws, it stays false and the
                 // rest of this method is skipped, including the UI rebuild.
