@@ -225,11 +225,11 @@ namespace FendaRo
         {
             //Check if there are any other users presenting
             //If not makes sure the background is transparent
-            foreach (UserInfo i in e.CurrentUsers)
+            foreach (UserInfo user in e.CurrentUsers)
             {
                 // The stopping user is skipped by UserId, so only other presenters keep the
                 // background opaque. An empty user list makes it transparent.
-                if (e.TargetUser.UserId != i.UserId && i.isPresenting)
+                if (e.TargetUser.UserId != user.UserId && user.isPresenting)
                 {
                     return;
                 }
@@ -266,8 +266,8 @@ namespace FendaRo
                     RotateDegree = 0;
                     // The process name has no .exe. Every matching process is killed, and none is
                     // skipped when no process matches.
-                    Process[] process = Process.GetProcessesByName("GALLEREXInteractiveToolbox");
-                    foreach (Process p in process)
+                    Process[] processes = Process.GetProcessesByName("GALLEREXInteractiveToolbox");
+                    foreach (Process p in processes)
                     {
                         p.Kill();
                     }
